@@ -28,6 +28,13 @@ namespace ShortCutHelper
             MBindData.Ucenter.DownloadSubFile();
             this.DataContext = MBindData;
             this.TopItemControl.DataContext = MBindData;
+            // The label takes its colour from its theme style, so it does not follow the window.
+            if (MBindData.Ucenter.Cmanager.Config.DarkMode)
+            {
+                this.Background = System.Windows.Media.Brushes.Black;
+                this.Foreground = System.Windows.Media.Brushes.White;
+                this.label.Foreground = System.Windows.Media.Brushes.White;
+            }
             
             this.MBindData.HandleKeyShort();
             // The items control is bound straight to the column collection; Clear swaps the items

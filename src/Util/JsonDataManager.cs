@@ -23,7 +23,7 @@ namespace ShortCutHelper.Util
         {
             var fmanger = new FileManager();
             DataJson newDjson = JsonConvert.DeserializeObject<DataJson>(fmanger.RemoteSubText())!;
-            if ((newDjson.Version) != null && (newDjson.Version != Djson!.Version))
+            if ((newDjson?.Version) != null && (newDjson.Version != Djson!.Version))
             {
                 fmanger.ReplaceSub();
                 Djson = JsonConvert.DeserializeObject<DataJson>(fmanger.FileText());
