@@ -28,11 +28,11 @@ namespace ShortCutHelper
             MBindData.Ucenter.DownloadSubFile();
             this.DataContext = MBindData;
             this.TopItemControl.DataContext = MBindData;
-            // The label takes its colour from its theme style, so it does not follow the window.
             if (MBindData.Ucenter.Cmanager.Config.DarkMode)
             {
                 this.Background = System.Windows.Media.Brushes.Black;
                 this.Foreground = System.Windows.Media.Brushes.White;
+                // The label takes its colour from its theme style, so it does not follow the window.
                 this.label.Foreground = System.Windows.Media.Brushes.White;
             }
             
