@@ -5,7 +5,7 @@ namespace ShortCutHelper.Util
 {
     /// <summary>
     /// Starts an async download of SubUrl into the remote file and calls the delegate when it
-    /// finishes. Nothing is started when SubUrl is null or empty.
+    /// finishes without error. Nothing is started when SubUrl is null or empty.
     /// </summary>
     public class SubscriptionManager
     {
@@ -17,9 +17,12 @@ namespace ShortCutHelper.Util
             webClient.DownloadFileCompleted += (sender, e) =>
             {
                 Console.WriteLine("文件下载完成");
-                // Completion fires on failure or cancellation too, so the callback can run with an
-                // empty or partial file.
-                DFinishedDelegate();
+                // Completion fires on failure or cancellation too, with an empty or partial file,
+                // which is not handed on.
+                if (e.Error == null && !e.Cancelled)
+                {
+                    DFinishedDelegate();
+                }
             };
             if (Cmanager.Config.SubUrl != "" && Cmanager.Config.SubUrl != null)
             {
