@@ -47,15 +47,15 @@ namespace ShortCutHelper
         /// </summary>
         public void AddItem(KeyItemBase item)
         {
-            if (item.Kind == 0 && (Lists[ListPoint].MaxWidth - Lists[ListPoint].CountWidth < 60) || (Lists[ListPoint].MaxWidth - Lists[ListPoint].CountWidth < 20))
+            if (item.Kind == 0 && (Lists[ListPoint].MaxHeight - Lists[ListPoint].CountHeight < 60) || (Lists[ListPoint].MaxHeight - Lists[ListPoint].CountHeight < 20))
             {
                 Lists.Add(new ListController());
                 ListPoint++;
             }
             Lists[ListPoint].Items.Add(item);
-            // CountWidth adds up item heights, 40 per title and 20 per entry, in the same units as
-            // MaxWidth.
-            Lists[ListPoint].CountWidth += item.Height;
+            // CountHeight adds up item heights, 40 per title and 20 per entry, in the same units as
+            // MaxHeight.
+            Lists[ListPoint].CountHeight += item.Height;
         }
         /// <summary>
         /// Always leaves a single empty column, so Lists[ListPoint] is valid right after a clear.
@@ -68,13 +68,13 @@ namespace ShortCutHelper
         }
         public class ListController
         {
-            public int CountWidth { get; set; }
+            public int CountHeight { get; set; }
             public List<KeyItemBase> Items { get; set; }
-            public int MaxWidth = 600;
+            public int MaxHeight = 600;
             public bool filled = false;
             public ListController()
             {
-                CountWidth = 0;
+                CountHeight = 0;
                 Items = new List<KeyItemBase>();
             }
         }
