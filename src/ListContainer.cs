@@ -33,9 +33,9 @@ namespace ShortCutHelper
         {
             Lists = new ObservableCollection<ListController> { new ListController() };
             ListPoint = 0;
-            Lists.CollectionChanged += MyItemsSource_CollectionChanged;
+            Lists.CollectionChanged += Lists_CollectionChanged;
         }
-        private void MyItemsSource_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
+        private void Lists_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Lists)));
 
