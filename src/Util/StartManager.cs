@@ -88,9 +88,8 @@ namespace ShortCutHelper.Util
                 shortcut.Save();
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var error = ex.Message;
             }
             return false;
 
@@ -129,8 +128,7 @@ namespace ShortCutHelper.Util
                 IWshRuntimeLibrary.WshShell shell = new IWshRuntimeLibrary.WshShell();
                 IWshRuntimeLibrary.IWshShortcut shortcut =
                     (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(shortcutPath);
-                string targetPath = shortcut.TargetPath;
-                return targetPath;
+                return shortcut.TargetPath;
             }
             return "";
 
